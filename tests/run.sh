@@ -17,7 +17,7 @@ for m in DLL32ERROR DLL64ERROR JARERROR; do
   timeout 30 mono "$exe" $t/$m.sh & pid=$!
   w=$(timeout 20 xdotool search --sync --name '^TMF20RDService$' | head -1)
   check "$m warning, then launch" '[ -n "$w" ] && sleep 1 && [ ! -e $t/$m.out ] &&
-    xdotool windowfocus --sync $w key Return && wait $pid && ran $m'
+    timeout 10 xdotool windowfocus --sync $w key Return && wait $pid && ran $m'
   kill $pid 2>/dev/null
 done
 
